@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using System.Text;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Runs frames on one command line and prints what the screen shows. A line is key names that go
+/// down together for one frame, "hold KEY... SECONDS" or "wait SECONDS".
+/// </summary>
+public static class Play
+{
+    public static void Run(string line)
+    {
+        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return;
+        if (words[0] == "wait" || words[0] == "hold")
+        {
+            var keys = Keys(words.Skip(1).Take(words.Length - 2));
+            Frames(double.Parse(words[^1], System.Globalization.CultureInfo.InvariantCulture), words[0] == "wait" ? new KeyCode[0] : keys);
+        }
+        else
+        {
+            Host.Frame(Keys(words));
+            Host.Frame();
+        }
+    }
+
+    static KeyCode[] Keys(System.Collections.Generic.IEnumerable<string> words) => words.Select(w => Enum.Parse<KeyCode>(w, true)).ToArray();
+
+    static void Frames(double seconds, KeyCode[] keys)
+    {
+        for (int i = 0; i < Math.Round(seconds * 60) && !Host.quit; i++) Host.Frame(keys);
+    }
+
+    /// <summary>The scene and its time, each text and image on an active object, and each GUI label.</summary>
+    public static string Screen()
+    {
+        var screen = new StringBuilder($"== {Host.scene} {Host.now - Host.loadedAt:0.00} s ==\n");
+        foreach (var o in Host.Objects.Where(o => o.active))
+        {
+            foreach (var t in o.GetComponents<TMP_Text>().Where(t => t.text != "")) screen.Append($"{o.name}: {t.text}\n");
+            foreach (var r in o.GetComponents<RawImage>().Where(r => r.texture != null)) screen.Append($"{o.name}: [{r.texture.name}]\n");
+        }
+        foreach (var label in Host.labels) screen.Append(label + "\n");
+        return screen.ToString();
+    }
+}
