@@ -211,34 +211,32 @@ public class afterFight : MonoBehaviour
             cindyImage.texture = c1;
             mindyImage.texture = m5;
         }
-        // This block uses the same ID as the one above and runs after it in the same frame, so its
-        // text and Mindy texture are the ones that show at 16.
-        if (dialogID == 16)
+        if (dialogID == 17)
         {
             dialogue.text = "Now I'm more curious about what would happen if I actually sliced you into pieces..";
             mindyImage.texture = m4;
         }
-        if (dialogID == 17)
+        if (dialogID == 18)
         {
             name.text = "MINDY";
             dialogue.text = "CINDY!";
             cindyImage.texture = c3;
             mindyImage.texture = m6;
         }
-        if (dialogID == 18)
+        if (dialogID == 19)
         {
             name.text = "CINDY";
             dialogue.text = "Sorry. Just me being myself.";
             cindyImage.texture = c1;
         }
-        if (dialogID == 19)
+        if (dialogID == 20)
         {
             dialogue.text = "Anyway, come with me. You wanted to see Lucifer, right?";
             cindyImage.texture = c2;
             mindyImage.texture = m7;
         }
-        // Going past 19 loads the ending scene. Any X press after that has no further effect here.
-        if (dialogID == 20)
+        // Going past 20 loads the ending scene. Any X press after that has no further effect here.
+        if (dialogID == 21)
         {
             SceneManager.LoadScene("ending");
         }

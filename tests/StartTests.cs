@@ -173,7 +173,12 @@ public class CutsceneTests : Player
             "He's a human", "So that's why he looks so weird to me..", "Never seen one before in this state.. ",
             "Now I'm more curious", "CINDY!", "Just me being myself.", "Anyway, come with me." };
         Assert.Contains("dialogue: YOU FOOL.", Start("afterFight", "wait 5"));
-        foreach (var line in lines) Assert.Contains(line, Do("X", "wait 1").Split('\n').Single(l => l.StartsWith("dialogue:")));
+        foreach (var line in lines)
+        {
+            var screen = Do("X", "wait 1");
+            Assert.Contains(line, screen.Split('\n').Single(l => l.StartsWith("dialogue:")));
+            if (line.StartsWith("Never")) Assert.Contains("mindyImage: [m5]", screen);
+        }
         Do("X", "wait 0.1");
         Assert.Equal("ending", Host.scene);
     }
