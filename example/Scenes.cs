@@ -158,7 +158,9 @@ public static class Scenes
         heal.calculation = Text("calculation", heal.healed);
 
         player.customHealth = 100;
-        player.healthTxt = Text("healthTxt", null);
+        player.healthTxt = Text("playerHealth", null);
+        boss.healthTxt2 = Text("bossHealth", null);
+        boss.healthTxt = Text("damageResult", Obj("debug", null, false));
 
         set.inMenu = false;
         set.pause = Obj("pause", null, false);
@@ -193,7 +195,8 @@ public static class Scenes
         thrower.knife2 = boss.knife2 = Knife(2, boss.knifeAttack, knifeSoul, 1, 1.2f);
         thrower.knife3 = boss.knife3 = Knife(3, boss.knifeAttack, knifeSoul, 1, -1.2f);
 
-        // Shield knives: the soul at the centre, a shield on the ring, knives thrown from a turning spawn.
+        // Shield knives: the soul at the centre, a shield on the ring, knives thrown from a turning spawn
+        // whose four points lie close together, so the shield can stop them all.
         var shieldSoul = Arena("knifeAttackShield", 0, out boss.knifeAttackShield, out var shieldPivot);
         var volley = boss.knifeAttackShield.AddComponent<shieldKnifeAttack>();
         var guard = Obj("shield", shieldPivot, x: 0.5f);
@@ -202,7 +205,7 @@ public static class Scenes
         boss.spawn = Obj("spawn", boss.knifeAttackShield);
         for (int i = 1; i <= 4; i++)
         {
-            var angle = 90 * (i - 1) * Math.PI / 180;
+            var angle = (10 * i - 25) * Math.PI / 180;
             var point = Obj("spawn" + i, boss.spawn, x: 2 * (float)Math.Cos(angle), y: 2 * (float)Math.Sin(angle));
             var k = Hazard("knifeShield" + i, boss.knifeAttackShield, 0, 0, 0);
             k.SetActive(false);
@@ -235,7 +238,7 @@ public static class Scenes
     {
         var h = Obj(name, parent, x: x, y: y);
         var hurt = h.AddComponent<getDamaged>();
-        hurt.dmg = 10;
+        hurt.dmg = 5;
         hurt.damageType = damageType;
         if (damageType == 0) hurt.trigger = h;
         Circle(h, 0.1f);

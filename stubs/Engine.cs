@@ -84,9 +84,13 @@ namespace UnityEngine
             foreach (var s in b.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(s, message, a);
         }
 
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
         static void Send(MonoBehaviour script, string message, params object[] args)
         {
-            var method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var key = (script.GetType(), message);
+            if (!methods.TryGetValue(key, out var method))
+                methods[key] = method = key.Item1.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             try { method?.Invoke(script, method.GetParameters().Length == 0 ? null : args); }
             catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
         }

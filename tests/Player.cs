@@ -13,6 +13,7 @@ public abstract class Player
     {
         File.Delete(PlayerPrefs.path);
         Host.quit = settings.paused = false;
+        Screen.fullScreen = true;
         menu.creditsActive = menu.howtoplayActive = menu.otherOptionsActive = false;
         Random.InitState(7);
     }
