@@ -34,16 +34,29 @@ public static class Play
         for (int i = 0; i < Math.Round(seconds * 60) && !Host.quit; i++) Host.Frame(keys);
     }
 
-    /// <summary>The scene and its time, each text and image on an active object, and each GUI label.</summary>
+    /// <summary>
+    /// The scene and its time, each text and image on an active object (with the triggers of an
+    /// image's animator), where each active shape lies (its angle and distance from the centre) and
+    /// each GUI label.
+    /// </summary>
     public static string Screen()
     {
         var screen = new StringBuilder($"== {Host.scene} {Host.now - Host.loadedAt:0.00} s ==\n");
         foreach (var o in Host.Objects.Where(o => o.active))
         {
             foreach (var t in o.GetComponents<TMP_Text>().Where(t => t.text != "")) screen.Append($"{o.name}: {t.text}\n");
-            foreach (var r in o.GetComponents<RawImage>().Where(r => r.texture != null)) screen.Append($"{o.name}: [{r.texture.name}]\n");
+            foreach (var r in o.GetComponents<RawImage>().Where(r => r.texture != null))
+                screen.Append($"{o.name}: [{r.texture.name}]{string.Concat(o.GetComponents<Animator>().SelectMany(a => a.triggers).Select(t => " (" + t + ")"))}\n");
         }
+        var shapes = Host.Objects.Where(o => o.active && o.GetComponent<Collider2D>() != null).Select(Where).ToList();
+        if (shapes.Any()) screen.Append("where: " + string.Join(", ", shapes) + "\n");
         foreach (var label in Host.labels) screen.Append(label + "\n");
         return screen.ToString();
+    }
+
+    static string Where(GameObject o)
+    {
+        var p = o.transform.position;
+        return $"{o.name} {Math.Atan2(p.y, p.x) * 180 / Math.PI:0}°/{Math.Sqrt(p.x * p.x + p.y * p.y):0.0}";
     }
 }

@@ -14,7 +14,8 @@ public class BossfightTests : Player
     static int HitPad()
     {
         var cursor = Get("cursor").GetComponent<hitArea>();
-        for (int i = 0; i == 0 || i < 600 && !cursor.touching; i++) Host.Frame();
+        Host.Frame();
+        for (int i = 0; i < 600 && !cursor.touching; i++) Host.Frame();
         Assert.True(cursor.touching);
         var type = Get(hitArea.targetedPad).GetComponent<pad>().padType;
         Do("X");
@@ -195,7 +196,7 @@ public class BossfightTests : Player
         var arenas = new[] { "slashAttack", "knifeAttack", "knifeAttackShield", "knivesSpinningAttack", "knivesSpinningAttack2" };
         for (int turn = 0; turn < 5; turn++)
         {
-            var screen = Heal();
+            Heal();
             Assert.Equal(arenas[turn], arenas.Single(a => Get(a).active));
             Assert.Contains("keyInstruction: X - SELECT    UP/DOWN - NEXT OPTION", Do("wait 9", "wait 3.5"));
         }
@@ -237,7 +238,7 @@ public class BossfightTests : Player
         Heal();
         Do("wait 13");
         foreach (var soul in Host.Objects.Where(o => o.name == "soul")) soul.tag = "hitArea";
-        var screen = Heal();
+        Heal();
         Assert.True(Get("knifeAttack").active);
         Do("wait 9");
         Assert.True(playerHealth.health < 100);
