@@ -101,9 +101,9 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public Transform parent;
+        internal Transform parent;
         public Vector3 localPosition;
-        public float localAngle;
+        internal float localAngle;
 
         float angle => (parent?.angle ?? 0) + localAngle;
 
