@@ -173,7 +173,7 @@ public static class Scenes
         set.fps = Fps();
 
         // Slashes: three slash pivots whose trigger lands on the soul's ring.
-        var slashSoul = Arena("slashAttack", 1, out boss.slashAttack, out boss.heart);
+        Arena("slashAttack", 1, out boss.slashAttack, out boss.heart);
         var slashCycle = boss.slashAttack.AddComponent<slashAttacks>();
         boss.slashes = Obj("slashes", boss.slashAttack, false);
         for (int i = 1; i <= 3; i++)
