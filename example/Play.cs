@@ -36,8 +36,8 @@ public static class Play
 
     /// <summary>
     /// The scene and its time, each text and image on an active object (with the triggers of an
-    /// image's animator), where each active shape lies (its angle and distance from the centre) and
-    /// each GUI label.
+    /// image's animator and the angle of a turned image), where each active shape and each image away
+    /// from the centre lies (its angle and distance from the centre) and each GUI label.
     /// </summary>
     public static string Screen()
     {
@@ -46,13 +46,22 @@ public static class Play
         {
             foreach (var t in o.GetComponents<TMP_Text>().Where(t => t.text != "")) screen.Append($"{o.name}: {t.text}\n");
             foreach (var r in o.GetComponents<RawImage>().Where(r => r.texture != null))
-                screen.Append($"{o.name}: [{r.texture.name}]{string.Concat(o.GetComponents<Animator>().SelectMany(a => a.triggers).Select(t => " (" + t + ")"))}\n");
+            {
+                var angle = Turn(o.transform.rotation.z);
+                screen.Append($"{o.name}: [{r.texture.name}]{string.Concat(o.GetComponents<Animator>().SelectMany(a => a.triggers).Select(t => " (" + t + ")"))}");
+                screen.Append(Math.Round(angle) == 0 ? "\n" : $" {angle:0}°\n");
+            }
         }
-        var shapes = Host.Objects.Where(o => o.active && o.GetComponent<Collider2D>() != null).Select(Where).ToList();
+        var shapes = Host.Objects.Where(o => o.active && (o.GetComponent<Collider2D>() != null || Marker(o))).Select(Where).ToList();
         if (shapes.Any()) screen.Append("where: " + string.Join(", ", shapes) + "\n");
         foreach (var label in Host.labels) screen.Append(label + "\n");
         return screen.ToString();
     }
+
+    /// <summary>An image away from the centre, such as a warning of where an attack will strike.</summary>
+    static bool Marker(GameObject o) => o.GetComponent<RawImage>()?.texture != null && (o.transform.position.x != 0 || o.transform.position.y != 0);
+
+    static double Turn(float angle) => (angle % 360 + 540) % 360 - 180;
 
     static string Where(GameObject o)
     {

@@ -42,7 +42,7 @@ public static class Scenes
         m.istreg = Panel("istreg", m.gameObject, false);
         m.blackscreen = Panel("blackscreen", m.gameObject, false);
         m.instructions = Obj("instructions", m.gameObject, false);
-        m.keyInstruction = Text("keyInstruction", m.instructions);
+        m.keyInstruction = Text("keyInstruction", m.instructions, "X - SELECT    UP/DOWN - NEXT OPTION");
         m.opt1 = Text("opt1", m.instructions);
         m.opt2 = Text("opt2", m.instructions);
         m.opt3 = Text("opt3", m.instructions);
@@ -60,7 +60,7 @@ public static class Scenes
         s.selectObj = Make<RectTransform>("selectObj", m.options);
         s.fps = Fps();
 
-        Make<crossRotate>("cross").rotationSpeed = 10;
+        Panel("cross", null).AddComponent<crossRotate>().rotationSpeed = 10;
     }
 
     static void Cutscene<T>() where T : MonoBehaviour
@@ -172,7 +172,7 @@ public static class Scenes
         set.selectObj = Make<RectTransform>("selectObj", set.pause);
         set.fps = Fps();
 
-        // Slashes: three slash pivots whose trigger lands on the soul's ring.
+        // Slashes: three slash pivots whose ready marker and trigger lie on the soul's ring.
         Arena("slashAttack", 1, out boss.slashAttack, out boss.heart);
         var slashCycle = boss.slashAttack.AddComponent<slashAttacks>();
         boss.slashes = Obj("slashes", boss.slashAttack, false);
@@ -180,7 +180,7 @@ public static class Scenes
         {
             var s = Obj("slash." + i, boss.slashes).AddComponent<slashes>();
             s.heart = boss.heart;
-            s.ready = Obj("ready" + i, boss.slashAttack, false);
+            s.ready = Panel("ready" + i, s.gameObject, false, 1);
             s.trigger = Hazard("trigger", s.gameObject, 1, 0, 0);
             s.trigger.SetActive(false);
             s.attack = Obj("attack", s.gameObject, false);
@@ -203,6 +203,8 @@ public static class Scenes
         guard.AddComponent<shield>();
         Circle(guard, 0.3f);
         boss.spawn = Obj("spawn", boss.knifeAttackShield);
+        boss.warningPos = Obj("warningPos", boss.spawn, x: 2);
+        boss.warning = Panel("warning", boss.knifeAttackShield, false);
         for (int i = 1; i <= 4; i++)
         {
             var angle = (10 * i - 25) * Math.PI / 180;
@@ -292,9 +294,9 @@ public static class Scenes
     static T Make<T>(string name, GameObject parent = null) where T : Component => Obj(name, parent).AddComponent<T>();
 
     /// <summary>An object that shows a blank placeholder image named after it.</summary>
-    static GameObject Panel(string name, GameObject parent, bool on = true)
+    static GameObject Panel(string name, GameObject parent, bool on = true, float x = 0)
     {
-        var o = Obj(name, parent, on);
+        var o = Obj(name, parent, on, x);
         o.AddComponent<RawImage>().texture = new Texture { name = name };
         return o;
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -99,7 +100,10 @@ public class BossfightTests : Player
     {
         Fight("X", "wait 1.5");
         for (int i = 0; i < 5; i++) HitPad();
-        Do("wait 12");
+        var ready = Regex.Match(Do("wait 12"), @"(ready\d) (-?\d+°/1\.0)");
+        Assert.True(ready.Success);
+        while (Play.Screen().Contains(ready.Groups[1].Value + " ")) Host.Frame();
+        Assert.Contains("trigger " + ready.Groups[2].Value, Play.Screen());
         Assert.Equal(3000, cindy.health);
         Assert.True(Get("slashAttack").active);
         Assert.Equal(2, cindy.turn);

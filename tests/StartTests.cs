@@ -13,6 +13,7 @@ public class TitleMenuTests : Player
         Assert.DoesNotContain("intro:", Do("Escape", Menu));
         var screen = Do("X", Menu);
         Assert.Contains("opt1: > play <", screen);
+        Assert.Contains("keyInstruction: X - SELECT    UP/DOWN - NEXT OPTION", screen);
         Assert.Contains("opt5: > quit <", Do("UpArrow"));
         Assert.Contains("opt1: > play <", Do("DownArrow"));
         Assert.Contains("opt2: > options <", Do("DownArrow"));
@@ -96,11 +97,8 @@ public class TitleMenuTests : Player
     [Fact]
     public void CrossTurnsOneWayOnAAndTheOtherOnD()
     {
-        Start("menu", "hold A 1");
-        var cross = GameObject.Find("cross").transform;
-        Assert.Equal(100, cross.rotation.z, 1);
-        Do("hold D 2");
-        Assert.Equal(-100, cross.rotation.z, 1);
+        Assert.Contains("cross: [cross] 100°", Start("menu", "hold A 1"));
+        Assert.Contains("cross: [cross] -100°", Do("hold D 2"));
     }
 }
 
