@@ -222,10 +222,10 @@ public class cindy : MonoBehaviour
         }
 
         // knife at turn 4
-        if (turn == 4)
+        if (turn == 4 && phase2 == false)
         {
-            // This runs on every frame of turn 4, so a knife speed raised earlier is reset to
-            // 0.75.
+            // This runs on every frame of turn 4 before phase 2, so a knife speed raised earlier is
+            // reset to 0.75. Once phase 2 has begun, its own knife count and speed stand.
             knifeAttacks.countOfKnives = 2;
             knife.speed = 0.75f;
         }

@@ -231,11 +231,12 @@ public class combo : MonoBehaviour
         yield return new WaitForSeconds(2.05f);
         cindyAnim.ResetTrigger("confused");
         damageDealt.SetActive(true);
-        // If the hit would bring the boss to zero or below, the ending scene loads. The rest of
-        // this coroutine is not meant to run after that.
+        // If the hit would bring the boss to zero or below, the after-fight scene loads, and the rest
+        // of this coroutine does not run.
         if (cindy.damageResult <= 0)
         {
             SceneManager.LoadScene("afterFight");
+            yield break;
         }
         lensIntensity = -0.7f;
         hurt.Play();

@@ -69,7 +69,7 @@ public class ending : MonoBehaviour
     {
         yield return new WaitForSeconds(0.01f);
         dialogueObj.SetActive(true);
-        artObj.SetActive(true);
+        artObj.SetActive(DialogueID < 23);
         StopCoroutine(ResetDialogue());
     }
     void Update()
@@ -85,7 +85,7 @@ public class ending : MonoBehaviour
         }
 
         // Both panels are hidden, and ResetDialogue shows them again one step later so the next
-        // line appears fresh.
+        // line appears fresh. The art stays hidden from the end card on.
         if (Input.GetKeyDown(KeyCode.X) && canNext == true)
         {
             canNext = false;
