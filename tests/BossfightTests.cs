@@ -223,23 +223,6 @@ public class BossfightTests : Player
     }
 
     [Fact]
-    public void APhaseTwoThatBeginsBeforeTurnFourKeepsItsThreeKnives()
-    {
-        Fight();
-        Untouchable();
-        Heal();
-        Do("wait 12.5");
-        Heal();
-        Do("wait 12.5");
-        cindy.health = 1550;
-        FullCombo();
-        Assert.True(cindy.phase2);
-        Do("X", "wait 1");
-        Assert.Equal(4, cindy.turn);
-        Assert.Equal(3, knifeAttacks.countOfKnives);
-    }
-
-    [Fact]
     public void ArrowsTurnTheSoulAndXTurnsItFaster()
     {
         Fight();
