@@ -36,13 +36,8 @@ namespace UnityEngine.Rendering
     public class ClampedFloatParameter
     {
         public float value;
-        public bool overrideState;
 
-        public void Override(float x)
-        {
-            overrideState = true;
-            value = x;
-        }
+        public void Override(float x) => value = x;
     }
 
     public class VolumeProfile
