@@ -327,8 +327,7 @@ public class settings : MonoBehaviour
     /// same.
     /// </summary>
     public void SaveVolume(){
-        float vlm = audioVOL;
-        PlayerPrefs.SetFloat("VolumeValue", vlm);
+        PlayerPrefs.SetFloat("VolumeValue", audioVOL);
         LoadVolume();
     }
     void LoadVolume()
